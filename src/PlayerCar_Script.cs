@@ -338,6 +338,7 @@ public class PlayerCar_Script : MonoBehaviour {
 			 }
 				if (brake.HitTest(touch.position)) {
 						brake.texture = (Resources.Load("brakes-on") as Texture2D);
+						BrakeLight.SetActive(true);
 						
 						FrontLeftWheel.brakeTorque = 0;
 			    		FrontRightWheel.brakeTorque = 0;
@@ -360,6 +361,7 @@ public class PlayerCar_Script : MonoBehaviour {
 			}
 				if (brake.HitTest(touch.position)) {
 						brake.texture = (Resources.Load("brakes-off") as Texture2D);
+						BrakeLight.SetActive(false);
 						
 						FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*0;
 			    		FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*0;
@@ -718,8 +720,9 @@ public class PlayerCar_Script : MonoBehaviour {
 			Time.timeScale=0;
 			
 		
-			// Advances the saved value by one, up to 6, from whatever is stored. LevelName is not
-			// consulted.
+			// Advances the saved value by one, up to 6, only when the level won is the highest
+			// achieved, so winning an earlier level again unlocks nothing.
+			if(LevelName == PlayerPrefs.GetInt("HighestLevelAchieved"))
 			if(PlayerPrefs.GetInt("HighestLevelAchieved")==1)
 		   {
 			PlayerPrefs.SetInt("HighestLevelAchieved",2);
