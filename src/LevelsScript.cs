@@ -101,8 +101,8 @@ public class LevelsScript : MonoBehaviour
 	public void OnGUI() 
 	{
 		// Order matters: each call paints over the earlier ones.
-		GUI.Box (new Rect(Screen.width * 0.14f,Screen.height * 0.14f, Screen.width*0.72f,Screen.height*0.72f), "");
 		GUI.Box (new Rect(0, 0, w, h),"", mLevelBgStyle);
+		GUI.Box (new Rect(Screen.width * 0.14f,Screen.height * 0.14f, Screen.width*0.72f,Screen.height*0.72f), "");
 			     
         GUI.Box(new Rect(w*0.25f, h*0.02f, w*0.5f, h*0.2f), "", mLevelsHeaderStyle);
 		

@@ -313,7 +313,7 @@ public class PlayerCar_Script : MonoBehaviour {
 		
 		// Pitch starts at 1 at zero rpm. EngineRPM 500 gives 1.5.
 		audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 1.0f;
-		if(1.2f*audio.pitch > 2.2f){
+		if(audio.pitch > 2.2f){
 			audio.pitch = 2.2f;
 		}
 		

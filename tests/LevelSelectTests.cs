@@ -7,6 +7,7 @@ public class LevelSelectTests
 	public void OpenTileLoadsItsLevelAndLockedTileDoesNothing()
 	{
 		string output = Play("pref HighestLevelAchieved 2", "pref MusicOn True", "scene levels", "screen", "tap 819 216", "tap 640 216");
+		Assert.Contains("box \"\" - (0,0,1280,720)\nbox \"\" - (179.2,100.8,921.6,518.4)\n", output);
 		Assert.Contains("button \"2\" Unlocked_level (563.2,144,153.6,144)", output);
 		Assert.Contains("box \"3\" locked_level (742.4,144,153.6,144)", output);
 		Assert.Contains("box \"6\" locked_level", output);
