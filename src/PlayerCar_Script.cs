@@ -18,9 +18,9 @@ public class PlayerCar_Script : MonoBehaviour {
 	
 	private bool ispauseads=true;
 	
-	private bool isgameover = true;
+	private bool isgameoverads = true;
 	
-	private bool isgamecomplete=true;
+	private bool isgamecompleteads=true;
 	
 ////////
 	public WheelCollider FrontLeftWheel;
@@ -577,8 +577,8 @@ public class PlayerCar_Script : MonoBehaviour {
 			isPause=false;
 			
 				////Interstal Ad Show....
-			if(jo.Call<bool>("isInterstitialLoaded") && isgameover ){ ///// we are waiting for a interstitial ad to be loaded then we will display it 
-	isgameover =false;
+			if(jo.Call<bool>("isInterstitialLoaded") && isgameoverads ){ ///// we are waiting for a interstitial ad to be loaded then we will display it 
+	isgameoverads =false;
 	jo.Call("displayInterstitial");
 
 	}
@@ -613,8 +613,8 @@ public class PlayerCar_Script : MonoBehaviour {
 			isPause=false;
 			
 				////Interstal Ad Show....
-			if(jo.Call<bool>("isInterstitialLoaded") && isgamecomplete ){ ///// we are waiting for a interstitial ad to be loaded then we will display it 
-	isgamecomplete =false;
+			if(jo.Call<bool>("isInterstitialLoaded") && isgamecompleteads ){ ///// we are waiting for a interstitial ad to be loaded then we will display it 
+	isgamecompleteads =false;
 	jo.Call("displayInterstitial");
 
 	}
