@@ -84,11 +84,11 @@ public class PlayerCar_Script : MonoBehaviour {
 	
 	
 	 
-	private float temp= 0;
+	private float lastPlayTime= 0;
 	
 	private float PauseStrt=0;
 	
-	private float PauseEnd=0;
+	private float PauseTotal=0;
 	
 	
 	
@@ -299,7 +299,7 @@ public class PlayerCar_Script : MonoBehaviour {
 		
 		
 		if(!isPause && !gameOver && !gameWin){
-		temp=Time.time;
+		lastPlayTime=Time.time;
 		}
 		
 		// Drag grows with speed: at 25 m/s it is 0.1.
@@ -485,13 +485,13 @@ public class PlayerCar_Script : MonoBehaviour {
 			PauseStrt=Time.time;
 			}
 		
-		// After a game over, elapsed time is measured from temp, the last Time.time seen while
-		// play was running.
+		// After a game over, elapsed time is measured from lastPlayTime, the last Time.time seen
+		// while play was running.
 		if(gameOverCounter == 0){
 			guiTime = Time.time - startTime;
 		}
 		else{
-			guiTime = Time.time - temp;
+			guiTime = Time.time - lastPlayTime;
 		}
 		
 		
@@ -543,7 +543,7 @@ public class PlayerCar_Script : MonoBehaviour {
 		AudioListener.pause=false;
 		isPause=false;
 		Time.timeScale=1;
-			PauseEnd = (Time.time - PauseStrt) + PauseEnd;
+			PauseTotal = (Time.time - PauseStrt) + PauseTotal;
 		}
 		
 		//////Restart pause
@@ -672,9 +672,9 @@ public class PlayerCar_Script : MonoBehaviour {
 		
 		
 		
-		// PauseEnd holds the summed Time.time spans from pause to resume and is added back to the
+		// PauseTotal holds the summed Time.time spans from pause to resume and is added back to the
 		// remaining time. Example: a 90 s level with 30 s elapsed and no pauses leaves 60.
-		restSeconds = countDownSeconds - guiTime + (PauseEnd);
+		restSeconds = countDownSeconds - guiTime + (PauseTotal);
 		
 		// Ceiling rounding keeps a fraction on the clock: 0.2 s left shows as 1. The count reads 0
 		// only once the time has fully run out.
