@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Comment-free frame counter that reports average frame time and FPS about once per
-/// updateInterval, in play mode and in the editor.
+/// Frame counter that reports average frame time and FPS about once per updateInterval, in play
+/// mode and in the editor.
 /// </summary>
 [ExecuteInEditMode]
 [System.Serializable]
@@ -37,7 +37,7 @@ public class ShowFps : MonoBehaviour {
 			if (!gui)
 			{
 				//create gui text object that is independent of this object, so it's not affected by this objects visibility, setting, etc.
-				GameObject go = new GameObject("FPS Display", typeof(GUIText)) as GameObject;
+				GameObject go = new GameObject("FPS Display", typeof(GUIText));
 				go.hideFlags =  HideFlags.HideAndDontSave;
 				go.transform.position = new Vector3(0,0,0);
 				gui = go.guiText;
